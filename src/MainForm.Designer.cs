@@ -51,6 +51,7 @@ namespace Norvetix
             this.numericUpDownGamma = new System.Windows.Forms.NumericUpDown();
             this.labelFrameRate = new System.Windows.Forms.Label();
             this.numericUpDownFrameRate = new System.Windows.Forms.NumericUpDown();
+            this.buttonToggleFrameRateTest = new System.Windows.Forms.Button();
             this.toolStrip.SuspendLayout();
             this.statusStrip.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownGamma)).BeginInit();
@@ -157,7 +158,7 @@ namespace Norvetix
             // 
             // toolStripFramerate
             // 
-            this.toolStripFramerate.Name = "toolStripFramerate";
+            this.toolStripFramerate.Name = "toolStripFrameRate";
             this.toolStripFramerate.Size = new System.Drawing.Size(0, 17);
             // 
             // toolStripStatusLabel1
@@ -232,11 +233,22 @@ namespace Norvetix
             0});
             this.numericUpDownFrameRate.ValueChanged += new System.EventHandler(this.numericUpDownFrameRate_ValueChanged);
             // 
+            // buttonToggleFrameRateTest
+            // 
+            this.buttonToggleFrameRateTest.Location = new System.Drawing.Point(496, 1);
+            this.buttonToggleFrameRateTest.Name = "buttonToggleFrameRateTest";
+            this.buttonToggleFrameRateTest.Size = new System.Drawing.Size(100, 23);
+            this.buttonToggleFrameRateTest.TabIndex = 12;
+            this.buttonToggleFrameRateTest.Text = "Frame Rate Test";
+            this.buttonToggleFrameRateTest.UseVisualStyleBackColor = true;
+            this.buttonToggleFrameRateTest.Click += new System.EventHandler(this.buttonToggleFrameRateTest_Click);
+            // 
             // MainForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1008, 921);
+            this.Controls.Add(this.buttonToggleFrameRateTest);
             this.Controls.Add(this.numericUpDownFrameRate);
             this.Controls.Add(this.labelFrameRate);
             this.Controls.Add(this.numericUpDownGamma);
@@ -282,5 +294,6 @@ namespace Norvetix
         private ToolStripStatusLabel toolStripStatusLabelMouseCoords;
         private Label labelFrameRate;
         private NumericUpDown numericUpDownFrameRate;
+        private Button buttonToggleFrameRateTest;
     }
 }

@@ -305,7 +305,7 @@ namespace Norvetix
             _width = size;
             _height = size;
 
-            _plateForm.ClientSize = new Size(_width, _height);
+            _plateForm.Size = new Size(_width, _height);
             _plateForm.Location = CenterToClientArea(_plateForm.ClientRectangle);
 
             // The selection handler can run when the engine is not yet available, so each

@@ -2,6 +2,8 @@ using System;
 
 namespace Norvetix.Render
 {
+    public interface IAnimator { }
+
     /*
         * @brief   Start up a timer to regularly call event handler (~30FPS)
     */

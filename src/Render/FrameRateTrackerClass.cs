@@ -57,7 +57,7 @@ namespace Norvetix.Render
             // -1.
             _lastFrame = (_lastFrame + 1) % _max;
 
-            _times[_lastFrame] = _stopwatch.ElapsedMilliseconds;
+            _times[_lastFrame] = _stopwatch.Elapsed.TotalMilliseconds;
 
             _tracked++;
         }

@@ -2,6 +2,8 @@ using System.Diagnostics;
 
 namespace Norvetix.Render
 {
+    public interface IRateTracker { }
+
     //
     // counter with fixed array size
     //
