@@ -59,6 +59,7 @@ namespace Norvetix
 		{
 			_buffContext = BufferedGraphicsManager.Current;
 			_paintOrigin = new Point(0,0);
+			GetAttrs(true);
 		}
 		#endregion
 		
