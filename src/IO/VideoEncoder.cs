@@ -70,7 +70,7 @@ namespace Norvetix.IO
             {
                 var img = RenderEngine.engine.GetFrame(n);
                 // Copy, so the flip below does not alter the engine's frame.
-                var frame = new Bitmap(img.bmp);
+                var frame = (Bitmap)img.bmp.Clone();
                 // Equivalent to a vertical flip: uncompressed AVI rows are stored bottom-up, while
                 // GDI+ bitmaps are top-down.
                 frame.RotateFlip(RotateFlipType.Rotate180FlipX);
