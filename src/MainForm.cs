@@ -305,6 +305,8 @@ namespace Norvetix
             _width = size;
             _height = size;
 
+            // The plate has no border, so its size is its client size; Mono would count an MDI
+            // child's frame into ClientSize.
             _plateForm.Size = new Size(_width, _height);
             _plateForm.Location = CenterToClientArea(_plateForm.ClientRectangle);
 

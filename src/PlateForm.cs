@@ -59,12 +59,14 @@ namespace Norvetix
 		{
 			_buffContext = BufferedGraphicsManager.Current;
 			_paintOrigin = new Point(0,0);
+			// Under Mono an MDI child's client area is only right once its window exists.
 			GetAttrs(true);
 		}
 		#endregion
 		
 		void PlateForm_Resize(object sender, EventArgs e)
 		{
+			// Under Mono an MDI child's client area is only right once its window exists.
 			GetAttrs(true);
 		}
 		

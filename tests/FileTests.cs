@@ -94,8 +94,8 @@ namespace Norvetix.Tests
                 });
 
                 byte[] avi = File.ReadAllBytes(path);
-                Func<int, string> code = at => Encoding.ASCII.GetString(avi, at, 4);
-                Func<int, int> number = at => BitConverter.ToInt32(avi, at);
+                Func<int, string> code = offset => Encoding.ASCII.GetString(avi, offset, 4);
+                Func<int, int> number = offset => BitConverter.ToInt32(avi, offset);
                 Assert.Equal("RIFF", code(0));
                 Assert.Equal(avi.Length - 8, number(4));
                 Assert.Equal("AVI ", code(8));

@@ -69,7 +69,8 @@ namespace Norvetix.IO
             for (int n = 0; n < cycle; ++n)
             {
                 var img = RenderEngine.engine.GetFrame(n);
-                // Copy, so the flip below does not alter the engine's frame.
+                // Copy, so the flip below does not alter the engine's frame. A Clone, since
+                // libgdiplus loses a vertical flip of a bitmap copied with new Bitmap(image).
                 var frame = (Bitmap)img.bmp.Clone();
                 // Equivalent to a vertical flip: uncompressed AVI rows are stored bottom-up, while
                 // GDI+ bitmaps are top-down.
