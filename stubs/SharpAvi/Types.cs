@@ -1,7 +1,5 @@
 // Stand-in for the SharpAvi package, which no registry here serves: the value types that
 // Norvetix's VideoEncoder and SharpAvi/Codecs/Contracts/Codecs.cs use.
-using System;
-
 namespace SharpAvi
 {
     /// <summary>Bits per pixel of an uncompressed video frame.</summary>
@@ -23,8 +21,6 @@ namespace SharpAvi
 
         public FourCC(string code)
         {
-            if (code == null || code.Length != 4)
-                throw new ArgumentException("A FourCC has four characters.", "code");
             Value = (uint)(code[0] | code[1] << 8 | code[2] << 16 | code[3] << 24);
         }
     }
