@@ -11,7 +11,7 @@ namespace Norvetix.Tests
 {
     /// <summary>
     /// Runs a MainForm as Program.Main does, with Application.Run on its own STA thread; each test
-    /// drives it on that thread through Do and Get, and closes it at the end.
+    /// drives it on that thread through Do, and closes it at the end.
     /// </summary>
     public sealed class App : IDisposable
     {
@@ -111,11 +111,6 @@ namespace Norvetix.Tests
         public static object Call(object owner, string name, params object[] args)
         {
             return owner.GetType().GetMethod(name, Members).Invoke(owner, args);
-        }
-
-        public static void Click(object owner, string handler)
-        {
-            Call(owner, handler, owner, EventArgs.Empty);
         }
 
         /// <summary>

@@ -83,7 +83,6 @@ namespace SharpAvi.Output
             }
             long fileEnd = _file.Position;
 
-            AviVideoStream stream = _stream;
             int frames = _index.Count;
             int fps = Math.Max(1, FramesPerSecond);
 
@@ -106,8 +105,8 @@ namespace SharpAvi.Output
             _out.Write(0);                                   // initial frames
             _out.Write(1);                                   // streams
             _out.Write(_maxFrameSize);                       // suggested buffer size
-            _out.Write(stream.Width);
-            _out.Write(stream.Height);
+            _out.Write(_stream.Width);
+            _out.Write(_stream.Height);
             _out.Write(new byte[16]);                        // reserved
 
             WriteCode("LIST");
@@ -117,7 +116,7 @@ namespace SharpAvi.Output
             WriteCode("strh");
             _out.Write(56);
             WriteCode("vids");
-            _out.Write(stream.Codec.Value);                  // handler
+            _out.Write(_stream.Codec.Value);                 // handler
             _out.Write(0);                                   // flags
             _out.Write((short)0);                            // priority
             _out.Write((short)0);                            // language
@@ -131,19 +130,19 @@ namespace SharpAvi.Output
             _out.Write(0);                                   // sample size: varies
             _out.Write((short)0);                            // frame rectangle
             _out.Write((short)0);
-            _out.Write((short)stream.Width);
-            _out.Write((short)stream.Height);
+            _out.Write((short)_stream.Width);
+            _out.Write((short)_stream.Height);
 
-            int bits = (int)stream.BitsPerPixel;
+            int bits = (int)_stream.BitsPerPixel;
             WriteCode("strf");
             _out.Write(40);
             _out.Write(40);                                  // BITMAPINFOHEADER size
-            _out.Write(stream.Width);
-            _out.Write(stream.Height);                       // positive: rows bottom-up
+            _out.Write(_stream.Width);
+            _out.Write(_stream.Height);                       // positive: rows bottom-up
             _out.Write((short)1);                            // planes
             _out.Write((short)bits);
-            _out.Write(stream.Codec.Value);                  // compression
-            _out.Write((stream.Width * bits + 31) / 32 * 4 * stream.Height);
+            _out.Write(_stream.Codec.Value);                 // compression
+            _out.Write((_stream.Width * bits + 31) / 32 * 4 * _stream.Height);
             _out.Write(0);                                   // pixels per metre, x and y
             _out.Write(0);
             _out.Write(0);                                   // colours used and important
