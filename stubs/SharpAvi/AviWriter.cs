@@ -138,7 +138,7 @@ namespace SharpAvi.Output
             _out.Write(40);
             _out.Write(40);                                  // BITMAPINFOHEADER size
             _out.Write(_stream.Width);
-            _out.Write(_stream.Height);                       // positive: rows bottom-up
+            _out.Write(_stream.Height);                      // positive: rows bottom-up
             _out.Write((short)1);                            // planes
             _out.Write((short)bits);
             _out.Write(_stream.Codec.Value);                 // compression
