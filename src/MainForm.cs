@@ -393,7 +393,7 @@ namespace Norvetix
 
             // The settings object and then the render list are written to one stream in sequence;
             // loading reads them in the same order.
-            FileStream fs = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.Write);
+            FileStream fs = new FileStream(fileName, FileMode.Create, FileAccess.Write);
             BinaryFormatter formatter = new BinaryFormatter();
 
             // form global parameter

@@ -144,11 +144,10 @@ namespace Norvetix {
 					pDest += 1;
 				else if (colorStyle == Models.ColorStyle.Red)
 					pDest += 2;
-				uint* calcDest = (uint*)destIn.ptr;
 				{
 					for (int lLp = 0; lLp < iByteCount; lLp++) {
-						*calcDest = *pSrc;
-						pDest += 1;
+						*pDest = *pSrc;
+						pDest += 4;
 						pSrc++;
 					}
 				}
@@ -164,7 +163,6 @@ namespace Norvetix {
 					*pDest = a;
 					pDest += 1;
 					pDest += 1;
-					pSrc++;
 					pSrc++;
 				}
 			}
@@ -199,7 +197,6 @@ namespace Norvetix {
 					}
 					pDest += 1;
 					pDest += 1;
-					pSrc++;
 					pSrc++;
 				}
 			}

@@ -74,6 +74,7 @@ namespace Norvetix
 		{
 			if (_attrs == null || force)
 			{
+				if (_attrs != null) _attrs.Dispose();
 				_attrs = new ImageAttributes();
 				// Parallelogram of the client area's corners, used by DrawImage to map the source
 				// rectangle onto the whole client area.
@@ -108,10 +109,11 @@ namespace Norvetix
 				frame.Gamma = Gamma;
 			}
 			
-			using(_buff = _buffContext.Allocate(this.CreateGraphics(), ClientRectangle))
+			using (Graphics target = this.CreateGraphics())
+			using(_buff = _buffContext.Allocate(target, ClientRectangle))
 			{
 				_buff.Graphics.DrawImageUnscaled(frame.bmp, ClientRectangle);
-				_buff.Render(this.CreateGraphics());
+				_buff.Render(target);
 			}
 		}
 		

@@ -33,16 +33,14 @@ namespace Norvetix
         }
 
         /// <summary>
-        /// The finalizer path runs with disposing false. The unmanaged blocks are not freed in
-        /// either path, so every instance keeps its buffers until the process ends.
+        /// The finalizer path runs with disposing false. The unmanaged blocks are freed in both
+        /// paths.
         /// </summary>
         public virtual void Dispose(bool disposing)
         {
             if (!this.disposed)
             {
-                // is not included as the untracked resource of this class.
-
-                
+                DeAllocate();
             }
             // The flag is set even on the first call, so later calls do nothing.
             this.disposed = true;
@@ -337,10 +335,8 @@ namespace Norvetix
         }
         public void WavePropagateBinary(byte[] dest, byte[] wave, byte[] src, int bytes, int step)
         {
-            // The src and wave arguments are passed to Operation6 in the opposite order from this
-            // method's parameter list. After the call, the array given as src receives the wave
-            // output, and the one given as wave is the input copied to _Ptr3.
-            Operation6(dest, src, wave, bytes, step, SafeNativeMethods.Delegate_WavePropagationBinary_U8);
+            // After the call, wave holds src moved one step and dest its binary form.
+            Operation6(dest, wave, src, bytes, step, SafeNativeMethods.Delegate_WavePropagationBinary_U8);
         }
         public void MakeBinary(byte[] dest, byte[] src, int bytes)
         {

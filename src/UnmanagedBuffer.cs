@@ -82,15 +82,16 @@ namespace Norvetix
         {
             if (!this.disposed)
             {
+                // Native memory is freed on both paths; the finalizer path may not touch _sem.
+                if (rawPtr != IntPtr.Zero)
+                {
+                    Marshal.FreeHGlobal(rawPtr);
+                    rawPtr = IntPtr.Zero;
+                    ptr = IntPtr.Zero;
+                }
+
                 if (disposing)
                 {
-                    if (rawPtr != IntPtr.Zero)
-                    {
-                        Marshal.FreeHGlobal(rawPtr);
-                        rawPtr = IntPtr.Zero;
-                        ptr = IntPtr.Zero;
-                    }
-
                     _sem.Dispose();
                 }
 
@@ -350,7 +351,7 @@ namespace Norvetix
             if (sourceIn.Width < destIn.Width || sourceIn.Height < destIn.Height)
                 throw new Exception("UnmanagedBuffer.Copyrect: mismatched dimensions");
 
-            if (x > destIn.Width || y > destIn.Width)
+            if (x > destIn.Width || y > destIn.Height)
                 throw new Exception("UnmanagedBuffer.Copyrect: invalid x,y coordinates");
 
             int sourceWidth = sourceIn.Width;
@@ -387,7 +388,7 @@ namespace Norvetix
             if (sourceIn.Width < destIn.Width || sourceIn.Height < destIn.Height)
                 throw new Exception("CopyRectHR: mismatched dimensions");
 
-            if (x > destIn.Width || y > destIn.Width)
+            if (x > destIn.Width || y > destIn.Height)
                 throw new Exception("CopyRectHR: invalid x,y coordinates");
 
             int sourceStride = sourceIn.Width * sourceIn.Depth;

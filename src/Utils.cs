@@ -173,7 +173,10 @@ namespace Norvetix
         /// </summary>
         internal class SafeNativeMethods
         { 
-            [DllImport("kernel32.dll")]
+            /// <summary>
+            /// CopyMemory is a macro; kernel32 exports the routine as RtlMoveMemory.
+            /// </summary>
+            [DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory")]
             public static extern void CopyMemory(IntPtr dest, IntPtr src, uint count);
             /// <summary>
             /// memset from the C runtime takes c as an int but writes only its low byte.

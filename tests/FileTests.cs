@@ -155,6 +155,7 @@ namespace Norvetix.Tests
                     var third = app.AddSource();
                     App.SetCoords(third, 600, 600);
                     App.Field<CheckBox>(third, "checkBoxEnabled").Checked = false;
+                    App.Field<ComboBox>(third, "comboBoxAnimation").SelectedValue = AnimationStyle.BinaryPinwheelWave;
                     var row = new Color[640];
                     for (int x = 0; x < 640; x++) row[x] = app.Pixel(x, 120);
 
@@ -163,6 +164,10 @@ namespace Norvetix.Tests
                     selector.SelectedItem = "800x800";
                     app.SetGamma(0.5m);
                     App.Field<Button>(second, "buttonClose").PerformClick();
+                    // Four sources, the third focused, are cleared before the load.
+                    var focused = app.AddSource();
+                    app.AddSource();
+                    app.Tools.RenderObjectControl_GotFocus(focused, EventArgs.Empty);
 
                     App.Call(app.Form, "LoadProjectFromFile", path);
                     Assert.Equal("640x640", selector.SelectedItem);
@@ -178,6 +183,9 @@ namespace Norvetix.Tests
                     Assert.Equal(new object[] { 600, 600, false }, new object[] { points[2].X, points[2].Y, points[2].Enabled });
                     Assert.Equal("Reverse", App.Field<Button>(app.Sources[0], "buttonDirection").Text);
                     Assert.False(App.Field<CheckBox>(app.Sources[2], "checkBoxEnabled").Checked);
+                    Assert.Equal(AnimationStyle.BinaryPinwheelWave, App.Field<ComboBox>(app.Sources[2], "comboBoxAnimation").SelectedValue);
+                    App.Field<Button>(app.Sources[2], "buttonDirection").PerformClick();
+                    Assert.Equal(new object[] { AnimationStyle.BinaryPinwheelWave, AnimationDirection.Reverse }, new object[] { points[2].Animation, points[2].Direction });
                     for (int x = 0; x < 640; x++)
                         Assert.Equal(row[x], app.Pixel(x, 120));
                 });

@@ -26,6 +26,10 @@ namespace Norvetix.Tests
             Assert.Equal("a", cache[15]);
             cache[3] = "b";
             Assert.Equal("b", cache[5]);
+            // A reference that folds onto its own index holds nothing.
+            cache.CacheRef(7, 17);
+            Assert.True(cache.ContainsKey(7));
+            Assert.Null(cache[7]);
 
             var unfolded = new CacheManager<string>();
             unfolded[23] = "c";
@@ -35,6 +39,8 @@ namespace Norvetix.Tests
             var buffers = new CacheManager<UnmanagedBuffer>(4);
             var buffer = new UnmanagedBuffer(8);
             buffers[1] = buffer;
+            buffers.CacheRef(2, 1);
+            buffers.CacheRef(3, 0);
             buffers.Clear();
             Assert.Equal(IntPtr.Zero, buffer.ptr);
             Assert.Equal(0, buffers.Count);

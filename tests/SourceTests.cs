@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Norvetix.Controls;
 using Norvetix.Models;
@@ -178,11 +179,19 @@ namespace Norvetix.Tests
                     var drag = new DragEventArgs(new DataObject(red), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move);
                     App.Call(panel, "RenderObject_DragOver", blue, drag);
                     Assert.Same(red, app.Sources[0]);
+                    // Data from outside the program is ignored.
+                    var text = new DragEventArgs(new DataObject("text"), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move);
+                    App.Call(panel, "RenderObject_DragOver", red, text);
+                    Assert.Same(red, app.Sources[0]);
                     // red, then blue ORed onto it.
                     Assert.Equal(Color.FromArgb(248, 0, 248).ToArgb(), app.Pixel(1, 0).ToArgb());
 
+                    var redPoint = red.GetRenderObject();
                     App.Field<Button>(red, "buttonClose").PerformClick();
                     Assert.Single(app.Sources);
+                    // The closed source no longer follows size changes.
+                    var resets = (Delegate)typeof(RenderObjectBase).GetField("__eventBaseModified", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                    Assert.DoesNotContain(resets.GetInvocationList(), handler => handler.Target == redPoint);
                     Assert.Equal(Color.FromArgb(0, 0, 248).ToArgb(), app.Pixel(1, 0).ToArgb());
 
                     App.Field<ToolStripMenuItem>(blue, "deleteToolStripMenuItem").PerformClick();

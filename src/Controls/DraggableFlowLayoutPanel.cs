@@ -73,7 +73,7 @@ namespace Norvetix.Controls
                 
                 // Only controls already owned by this panel are reordered; data from other sources
                 // is ignored here.
-                if (data.Parent == this)
+                if (data != null && data.Parent == this)
                 {
                     int index = this.Controls.GetChildIndex((sender as Control));
                     // The dragged child takes the hovered child's index and the others shift. For

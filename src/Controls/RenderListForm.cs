@@ -90,7 +90,7 @@ namespace Norvetix.Controls
 			_om.DeleteRenderObject(ctx);
 		}
 
-		void FlowLayoutPanel_OrderChanged(object sender)
+		void FlowLayoutPanel_OrderChanged(object sender, DraggableFlowLayoutPanel.OrderChangedEventArgs e)
 		{
 			ResendSettingsList();
 		}

@@ -86,6 +86,8 @@ namespace Norvetix.Controls
                 new { Text = AnimationStyle.RotateWave.ToString(),          Value = AnimationStyle.RotateWave },
                 new { Text = AnimationStyle.BinaryPulseWave.ToString(),     Value = AnimationStyle.BinaryPulseWave },
                 new { Text = AnimationStyle.BinaryRotateWave.ToString(),    Value = AnimationStyle.BinaryRotateWave },
+                new { Text = AnimationStyle.PinwheelWave.ToString(),        Value = AnimationStyle.PinwheelWave },
+                new { Text = AnimationStyle.BinaryPinwheelWave.ToString(),  Value = AnimationStyle.BinaryPinwheelWave },
             };
 
             comboBoxAnimation.DisplayMember = "Text";
@@ -389,7 +391,7 @@ namespace Norvetix.Controls
 
             if (_object != null)
             {
-                _object.Modify((AnimationStyle)comboBoxAnimation.SelectedValue, direction);
+                _object.Modify(_object.Animation, direction);
             }
         }
 

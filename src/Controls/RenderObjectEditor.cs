@@ -87,7 +87,7 @@ namespace Norvetix.Controls
         /// </summary>
         private void SetFocusCoords()
         {
-            if (focusCoords != null)
+            if (focusCoords != null && _ctx != null)
             {
                 if (checkBoxPt1.Enabled && checkBoxPt1.Checked)
                 {

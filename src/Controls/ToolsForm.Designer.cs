@@ -99,6 +99,11 @@ namespace Norvetix.Controls
                         this._lastChildIndex = -1;
                     }
                 }
+                else if (this._lastFocusedControl != null)
+                {
+                    // The focused control moves up when an earlier one is removed.
+                    this._lastChildIndex = this.flowLayoutPanel.Controls.GetChildIndex(this._lastFocusedControl);
+                }
             }
             this.ParentSetObjects();
         }

@@ -47,9 +47,9 @@ namespace Norvetix.IO
 
         public static void SaveVideo24bpp(int width, int height, int cycle, string fileName, int frameRate)
         {
-            // One buffer is reused for every frame. Its size is width*height*3, e.g. 640x480 gives
-            // 921,600 bytes.
-            byte[] pixelData = new byte[width * height * 3];
+            // One buffer is reused for every frame. Rows are padded to four bytes, as in the bitmap
+            // and in an uncompressed AVI frame, e.g. 640x480 gives 921,600 bytes.
+            byte[] pixelData = new byte[((width * 3 + 3) & ~3) * height];
             var rect = new Rectangle(0, 0, width, height);
             var writer = new AviWriter(fileName)
             {
@@ -78,6 +78,7 @@ namespace Norvetix.IO
                 var bitmapData = frame.LockBits(rect, ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
                 Marshal.Copy(bitmapData.Scan0, pixelData, 0, pixelData.Length);
                 frame.UnlockBits(bitmapData);
+                frame.Dispose();
                 stream.WriteFrame(true, pixelData, 0, pixelData.Length);
             }
 
@@ -109,6 +110,7 @@ namespace Norvetix.IO
                 var bitmapData = frame.LockBits(rect, ImageLockMode.ReadWrite, PixelFormat.Format32bppPArgb);
                 Marshal.Copy(bitmapData.Scan0, pixelData, 0, pixelData.Length);
                 frame.UnlockBits(bitmapData);
+                frame.Dispose();
                 stream.WriteFrame(true, pixelData, 0, pixelData.Length);
             }
 

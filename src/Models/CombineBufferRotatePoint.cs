@@ -94,10 +94,10 @@ namespace Norvetix.Models
 
         unsafe private void DoOperationRaw(CombineBuffer canvas, CombineBuffer transforms)
         {
-            int x1 = DisplayX - Radius;
-            int y1 = DisplayY - Radius;
-            int x2 = SourceX - Radius;
-            int y2 = SourceY - Radius;
+            int x1 = DisplayX - (Radius - 1);
+            int y1 = DisplayY - (Radius - 1);
+            int x2 = SourceX - (Radius - 1);
+            int y2 = SourceY - (Radius - 1);
             UnmanagedBuffer.BitBltCopy(canvas.Buffer, _bufferSource, x2, y2, _width, _width, 1);
             UnmanagedBuffer.BitBltCopy(canvas.Buffer, _bufferDest, x1, y1, _width, _width, 1);
 

@@ -209,6 +209,7 @@ namespace Norvetix.Models
 			{
 				if (disposing)
 				{
+					__eventBaseModified -= new BaseModifiedHandler(InternalBaseModified);
 					if (_frameCache != null)
 					{
 						_frameCache.Clear();
@@ -236,8 +237,7 @@ namespace Norvetix.Models
 				// The cache is sized to one cycle of frames. Reset resizes it whenever the cycle
 				// changes.
 				_frameCache = new CacheManager<PixelBuffer>(__cycle);
-				// The instance subscribes to the static event and nothing here unsubscribes it, so
-				// the event keeps every initialized instance reachable.
+				// The instance subscribes to the static event until Dispose unsubscribes it.
 				__eventBaseModified += new BaseModifiedHandler(InternalBaseModified);
 				StaticInitializeClass();
 				_initialized = true;
@@ -401,7 +401,7 @@ namespace Norvetix.Models
 			{
 				// Saturating subtraction, so bright values fade with distance but never wrap below
 				// zero.
-				SSELibrary.SafeNativeMethods.SSE_Subs_U8(buffer.ptr, _decayMask.ptr, _decayMask.ByteCount);
+				SSELibrary.SafeNativeMethods.SSE_Subs_U8(buffer.ptr, _decayMask.ptr, buffer.ByteCount);
 			}
 			_frameCache[_currentFrameNum] = buffer;;
 		}

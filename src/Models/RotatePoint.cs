@@ -22,8 +22,7 @@ namespace Norvetix.Models
         // These are the template buffers that are transformed to show the animation
         protected static bool __classInitialized = false;
         /// <summary>
-        /// Shared by every rotate point and built once, at the radius of the first instance to
-        /// draw.
+        /// Shared by every rotate point and rebuilt whenever a point draws with another radius.
         /// </summary>
         protected static UnmanagedBuffer __rotateTemplateForward = null, __rotateTemplateReverse = null;
 
@@ -214,8 +213,7 @@ namespace Norvetix.Models
 
         protected override void DrawFirstFrameTemplate()
         {
-            // Builds the shared angle templates once; later calls return at once, even when the
-            // radius differs.
+            // Builds the shared angle templates; later calls at the same radius return at once.
             CalculateRotateAngles(Convert.ToInt32(_workingSettings.F1));
 
             if (_frame == null)
@@ -246,7 +244,7 @@ namespace Norvetix.Models
             int* pr = (int*)_frame.ptr;
 
             // Use Ms Per Frame * 16 for number of ms in a full rotation
-            float F = _frameAngle * (_currentFrameNum + 2);
+            float F = _frameAngle * (frameNum + 2);
 
             int radius = Convert.ToInt32(_workingSettings.F1);
 
@@ -368,10 +366,11 @@ namespace Norvetix.Models
         /// <param name="radius"></param>
         unsafe protected static void CalculateRotateAngles(int radius)
         {
-            // Built only once; the radius of the first caller decides the template size for every
-            // rotate point.
-            if (__rotateTemplateForward != null)
+            // Kept while the radius stays the same; another radius needs templates of its size.
+            if (__rotateTemplateForward != null && __rotateTemplateForward.Width == (ulong)(2 * radius - 1))
                 return;
+            RenderObjectBase.DisposeObject(__rotateTemplateForward);
+            RenderObjectBase.DisposeObject(__rotateTemplateReverse);
 
             int tempDelta = (2 * radius - 1);
 

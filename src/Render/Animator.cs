@@ -82,9 +82,9 @@ namespace Norvetix.Render
             _timerPassive.Stop();
         }
         public void SetTargetFrameRate(int rate) {
-            // The interval is 660 / rate, truncated, so rate 30 gives 22 ms. Rate must be positive
-            // and at most 660, since the timer rejects an interval below 1.
-            _timerActive.Interval = (int)(660f / rate);
+            // The interval is 1000 / rate, rounded as in the constructor, so rate 30 gives 33 ms.
+            // Rate must be positive and at most 2000, since the timer rejects an interval below 1.
+            _timerActive.Interval = (int)((1000f / rate) + 0.5f);
         }
 
         //

@@ -97,12 +97,13 @@ namespace Norvetix.Render
 
             foreach (var v in x)
             {
-                T t = Get(v);
+                // Only an entry's own object is disposed; a reference entry shares another's.
+                T t = _dict[v].index == v ? _dict[v].obj : default(T);
 
                 _dict.Remove(v);
 
                 IDisposable disposable = (IDisposable)t;
-                disposable.Dispose();
+                if (disposable != null) disposable.Dispose();
             }
         }
 
@@ -201,8 +202,8 @@ namespace Norvetix.Render
         }
 
         /// <summary>
-        /// existing is stored as given, not folded. It is resolved only when the entry is looked
-        /// up.
+        /// existing is stored folded, so a reference to an index that folds to idx itself ends
+        /// the lookup there. It is resolved only when the entry is looked up.
         /// </summary>
         public virtual void CacheRef(int idx, int existing)
         {
@@ -215,7 +216,7 @@ namespace Norvetix.Render
 
             Element<T> n = default(Element<T>);
 
-            n.index = existing;
+            n.index = RelIndex(existing);
 
             _dict.Add(idx, n);
         }

@@ -85,6 +85,7 @@ namespace Norvetix.Render
             _width = width;
             _height = height;
 
+            if (_pbBuffer != null) _pbBuffer.Dispose();
             _pbBuffer = new PixelBuffer(_width, _height, 4);
 
             // The cache is rebuilt only when the cycle changes, because its key folding depends on
@@ -92,6 +93,7 @@ namespace Norvetix.Render
             if(cycle != _cycle)
             {
                 _cycle = cycle;
+                if (_cache != null) _cache.Dispose();
                 _cache = new CacheManager<LockableBitmap>(_cycle);
             }
 
