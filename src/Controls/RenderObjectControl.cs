@@ -341,6 +341,7 @@ namespace Norvetix.Controls
         private void deleteToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Parent.Controls.Remove(this);
+            Dispose();
         }
 
         private void buttonClose_Click(object sender, EventArgs e)
@@ -360,6 +361,8 @@ namespace Norvetix.Controls
             {
                 _object.Dispose();
             }
+
+            Dispose();
         }
 
         private void RenderObjectControl_Enter(object sender, EventArgs e)

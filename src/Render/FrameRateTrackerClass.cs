@@ -77,7 +77,7 @@ namespace Norvetix.Render
             {
                 duration = (_times[_lastFrame] - _times[0]);
 
-                return (1000.0F * _lastFrame) / (float)duration;
+                return (duration > 0) ? (1000.0F * _lastFrame) / (float)duration : 0.0F;
             }
             else
             {
@@ -92,7 +92,7 @@ namespace Norvetix.Render
                     duration = (_times[_lastFrame] - _times[_lastFrame + 1]);
                 }
 
-                return (1000.0F * (_max - 1)) / (float)duration;
+                return (duration > 0) ? (1000.0F * (_max - 1)) / (float)duration : 0.0F;
             }
         }
 
