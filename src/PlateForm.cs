@@ -66,7 +66,6 @@ namespace Norvetix
 		
 		void PlateForm_Resize(object sender, EventArgs e)
 		{
-			// Under Mono an MDI child's client area is only right once its window exists.
 			GetAttrs(true);
 		}
 		
