@@ -109,7 +109,7 @@ namespace Norvetix.Models
         /// than the locked bitmap. Locks are taken bitmap first, then buffer, and released in
         /// reverse.
         /// </summary>
-        public void CopyUnamangedBuffer(UnmanagedBuffer buffer)
+        public void CopyUnmanagedBuffer(UnmanagedBuffer buffer)
         {
             Lock();
             buffer.Lock();

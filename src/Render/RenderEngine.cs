@@ -319,7 +319,7 @@ namespace Norvetix.Render
                 CombineFrameBuffers(frames);
 
                 LockableBitmap lb = new LockableBitmap(_width, _height, PixelFormat.Format32bppPArgb);
-                lb.CopyUnamangedBuffer(_pbBuffer);
+                lb.CopyUnmanagedBuffer(_pbBuffer);
 
                 _cache[_lastRendered] = lb;
             }
