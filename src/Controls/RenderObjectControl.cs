@@ -141,19 +141,19 @@ namespace Norvetix.Controls
             if (backupObj != null)
             {
                 // This cast throws for any RenderObjectBase that is not a PulsePoint.
-                var assObj = (PulsePoint)backupObj;
+                var point = (PulsePoint)backupObj;
 
-                numericUpDownX.Value = assObj.X;
-                numericUpDownY.Value = assObj.Y;
-                checkBoxEnabled.Checked = ((PulsePoint)backupObj).Enabled;
+                numericUpDownX.Value = point.X;
+                numericUpDownY.Value = point.Y;
+                checkBoxEnabled.Checked = point.Enabled;
 
                 // FindString matches by prefix and returns the first hit. "Blue" therefore finds
                 // Blue, which is listed before BlueGreen.
-                comboBoxColor.SelectedIndex = comboBoxColor.FindString(assObj.Color.ToString());
-                comboBoxCombine.SelectedIndex = comboBoxCombine.FindStringExact(assObj.Combine.ToString());
-                comboBoxAnimation.SelectedIndex = comboBoxAnimation.FindStringExact(assObj.Animation.ToString());
+                comboBoxColor.SelectedIndex = comboBoxColor.FindString(point.Color.ToString());
+                comboBoxCombine.SelectedIndex = comboBoxCombine.FindStringExact(point.Combine.ToString());
+                comboBoxAnimation.SelectedIndex = comboBoxAnimation.FindStringExact(point.Animation.ToString());
                 SetAnimationDirectionButton(backupObj.Direction);
-                comboBoxDecay.SelectedIndex = comboBoxDecay.FindStringExact(assObj.DecayAmount.ToString("0%"));
+                comboBoxDecay.SelectedIndex = comboBoxDecay.FindStringExact(point.DecayAmount.ToString("0%"));
 
                 _object = backupObj;
             }
@@ -229,8 +229,8 @@ namespace Norvetix.Controls
             numericUpDownX.Maximum = RenderObjectBase.Width - 1;
             numericUpDownY.Maximum = RenderObjectBase.Height - 1;
 
-            numericUpDownX.Value = (decimal)Utils.Range(0, (int)numericUpDownX.Maximum, (int)numericUpDownX.Value);
-            numericUpDownY.Value = (decimal)Utils.Range(0, (int)numericUpDownY.Maximum, (int)numericUpDownY.Value);
+            numericUpDownX.Value = Utils.Range(0, (int)numericUpDownX.Maximum, (int)numericUpDownX.Value);
+            numericUpDownY.Value = Utils.Range(0, (int)numericUpDownY.Maximum, (int)numericUpDownY.Value);
         }
 
         /// <summary>
@@ -243,11 +243,11 @@ namespace Norvetix.Controls
             if (_object != null)
             {
                 UpdateMaxXY();
-                var assObj = (PulsePoint)_object;
+                var point = (PulsePoint)_object;
 
                 numericUpDownX.Value = x;
                 numericUpDownY.Value = y;
-                assObj.SetCoords(x, y);
+                point.SetCoords(x, y);
             }
         }
 
@@ -258,10 +258,10 @@ namespace Norvetix.Controls
         {
             if (_object != null)
             {
-                var assObj = (PulsePoint)_object;
+                var point = (PulsePoint)_object;
                 int x = (int)numericUpDownX.Value;
                 int y = (int)numericUpDownY.Value;
-                assObj.SetCoords(x, y);
+                point.SetCoords(x, y);
             }
         }
 
@@ -269,10 +269,10 @@ namespace Norvetix.Controls
         {
             if (_object != null)
             {
-                var assObj = (PulsePoint)_object;
+                var point = (PulsePoint)_object;
                 int x = (int)numericUpDownX.Value;
                 int y = (int)numericUpDownY.Value;
-                assObj.SetCoords(x, y);
+                point.SetCoords(x, y);
             }
         }
 
