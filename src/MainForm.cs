@@ -136,7 +136,7 @@ namespace Norvetix
             _plateForm.mouseCoords += new PlateForm.TrackingMouseCoordsHandler(TrackingMouseCoords);
 
             // set gamma
-            numericUpDownGamma.Value = (decimal)0.5;
+            numericUpDownGamma.Value = 0.5m;
 
             // menus
             toolStripSizeSelector.Items.AddRange(new object[] {
@@ -561,11 +561,9 @@ namespace Norvetix
 
         protected float GetGamma()
         {
-            decimal value = numericUpDownGamma.Value;
             // The box allows 0.1 to 5.0 in steps of 0.1, so converting the decimal to float stays
             // in range.
-            float f = Convert.ToSingle(value);
-            return f;
+            return Convert.ToSingle(numericUpDownGamma.Value);
         }
         #endregion
 

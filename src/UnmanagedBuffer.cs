@@ -41,7 +41,7 @@ namespace Norvetix
             // Rounds rawPtr up to the next multiple of the alignment. With 16, an address ending
             // 0x1003 becomes 0x1010, and 0x1010 stays as it is. Callers use ptr, while rawPtr is
             // kept only so it can be freed.
-            ptr = new IntPtr(_alignment * (((long)((IntPtr)rawPtr + (_alignment - 1))) / _alignment));
+            ptr = new IntPtr(_alignment * ((long)(rawPtr + (_alignment - 1)) / _alignment));
 
 #endregion
 

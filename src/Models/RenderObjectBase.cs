@@ -343,7 +343,7 @@ namespace Norvetix.Models
 			byte[] result = new byte[__maxDistance + 1];
 			// Step per distance unit, chosen so the ramp reaches amt at the far end. With
 			// maxDistance 100 and amt 0.5, d rises by 0.005, and distance 100 gives 127.
-			float num = (float)(amt/(result.Length-1));
+			float num = amt/(result.Length-1);
 			float d = 0.0f;
 			for (int i = 0; i < result.Length; i++)
 			{
@@ -403,7 +403,7 @@ namespace Norvetix.Models
 				// zero.
 				SSELibrary.SafeNativeMethods.SSE_Subs_U8(buffer.ptr, _decayMask.ptr, buffer.ByteCount);
 			}
-			_frameCache[_currentFrameNum] = buffer;;
+			_frameCache[_currentFrameNum] = buffer;
 		}
 				
 		protected virtual void DrawNextFrame(PixelBuffer buffer)

@@ -242,9 +242,7 @@ namespace Norvetix.Render
         {
             RenderFrame(_frameNum);
 
-            LockableBitmap lb = _cache[_frameNum];
-
-            return lb;
+            return _cache[_frameNum];
         }
 
         public void Next()
