@@ -31,7 +31,7 @@ namespace Norvetix.Models
             this._depth = 2;
             // SetGrid is virtual and runs inside this constructor, before any derived constructor
             // body, so overrides must not rely on derived fields.
-            this.grid = new UnmanagedBuffer(width + 1, height + 1, 2, false, 16);
+            this.grid = new UnmanagedBuffer(width + 1, height + 1, this._depth, false, 16);
 
             this.SetGrid();
         }

@@ -93,16 +93,14 @@ namespace Norvetix.Render
         {
             // The keys are copied to a list first because the dictionary is modified inside the
             // loop.
-            var x = _dict.Keys.ToList();
-
-            foreach (var v in x)
+            foreach (var key in _dict.Keys.ToList())
             {
                 // Only an entry's own object is disposed; a reference entry shares another's.
-                T t = _dict[v].index == v ? _dict[v].obj : default(T);
+                T obj = _dict[key].index == key ? _dict[key].obj : default(T);
 
-                _dict.Remove(v);
+                _dict.Remove(key);
 
-                IDisposable disposable = (IDisposable)t;
+                IDisposable disposable = (IDisposable)obj;
                 if (disposable != null) disposable.Dispose();
             }
         }
