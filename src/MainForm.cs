@@ -195,7 +195,7 @@ namespace Norvetix
                 RenderEngine.engine.Modify(_width, _height, _cycle);
                 // Objects are pushed before the timer starts so the first test frames use the
                 // current list.
-                SetObjects();  // with potentially threaded environment we need to explicityl push objects into renderer
+                SetObjects();  // with potentially threaded environment we need to explicitly push objects into renderer
                 _timer.Start();
                 FrameRateTracker.Reset();
             }

@@ -159,7 +159,7 @@ namespace Norvetix
         }
         
         // ----------------------------------------------------
-        //                  Operationss private.
+        //                  Operations private.
         // ----------------------------------------------------
         private void Operation1(byte[] src, int bytes, SSEDelegate1 dlg)
         {
@@ -373,7 +373,7 @@ namespace Norvetix
         }
 
         // ----------------------------------------------------
-        //             Delegates(Used, also to the PINNVE processing)
+        //             Delegates(Used, also to the P/Invoke processing)
         // ----------------------------------------------------
         public delegate void SSEDelegate1(IntPtr buffer, int bytes);
         /// <summary>

@@ -309,7 +309,7 @@ namespace Norvetix.Models
 			return result;
 		}
 		
-		///<Summary>Intiailizes the first frame. All subsequent frames are copies of the first with some additions.</Summary>
+		///<Summary>Initializes the first frame. All subsequent frames are copies of the first with some additions.</Summary>
 		protected override void DrawFirstFrame()
 		{
 			UnmanagedBuffer resultTemplate = null;
