@@ -1,5 +1,3 @@
-using System.Security.Cryptography;
-
 namespace Norvetix.Models {
 	/// <summary>
 	/// None is 0, the default for an unset direction.

@@ -1,5 +1,3 @@
-using System.Security.Cryptography;
-
 namespace Norvetix.Models {
 	/// <summary>
 	/// Each wave style has a binary variant listed right after it.

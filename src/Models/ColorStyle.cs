@@ -1,5 +1,3 @@
-using System.Security.Cryptography;
-
 namespace Norvetix.Models {
 	/// <summary>
 	/// Values act as blue 1, green 2 and red 4 bits. Mixed colors are their sums, and White follows

@@ -1,5 +1,3 @@
-using System.Security.Cryptography;
-
 namespace Norvetix.Models {
 	/// <summary>
 	/// Starts at 1 so a zero default maps to no merge rule.

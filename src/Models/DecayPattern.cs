@@ -1,5 +1,3 @@
-using System.Security.Cryptography;
-
 namespace Norvetix.Models {
 	/// <summary>
 	/// Other is fixed at 3, so stored or passed values keep that number.
