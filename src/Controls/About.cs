@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Net.Mime;
 using System.Windows.Forms;
 using System.Reflection;
 using System.ComponentModel;
@@ -20,7 +19,6 @@ namespace Norvetix.Controls
             InitializeComponent();
             Assembly asm = Assembly.GetExecutingAssembly();
             AssemblyTitleAttribute titleAttr = asm.GetCustomAttribute<AssemblyTitleAttribute>();
-            AssemblyFileVersionAttribute verAttr = asm.GetCustomAttribute<AssemblyFileVersionAttribute>();
             // The title comes from the assembly that contains this class, not necessarily the host
             // executable.
             this.Text = string.Format("About {0}", titleAttr.Title);
